@@ -36,6 +36,13 @@ public class ShopHandler : MonoBehaviour {
 	#region Mono Behaviours
 	bool isTouch = true;
 
+	void OnEnable(){
+		SetData_Store ();
+		SetData_Gem ();
+		SetData_Cash ();
+		SetSelectedPage ();
+	}
+
 	public void SetSelectedPage(){
 		obj_Store.SetActive (false); 
 		obj_Cash.SetActive (false);

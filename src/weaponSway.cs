@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class weaponSway : MonoBehaviour {
+
+	public bool doaim;
+	public float amount = 0.05f;
+	public float aimAmount = 0.01f;
+	public float smooth = 3f;
+	Vector3 lastMouse;
+
+	void Start(){
+		lastMouse = Input.mousePosition;
+	}
+
+	void Update(){
+		Vector3 delta = Input.mousePosition - lastMouse;
+		lastMouse = Input.mousePosition;
+		float factor = doaim ? aimAmount : amount;
+		Vector3 sway = new Vector3(-delta.y * factor, delta.x * factor, 0);
+		transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, sway, Time.deltaTime * smooth);
+	}
+}
