@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Plays the game as the start does: a fresh MenuScene, frames of 1/30 s.
+static class Game {
+
+	public static void Start(){
+		foreach (GameObject go in Engine.objects.ToArray()) {
+			Object.Destroy(go);
+		}
+		typeof(StaticVariables).TypeInitializer.Invoke(null, null);
+		PlayerPrefs.values.Clear();
+		Time.timeScale = 1;
+		GameManager.firestart = false;
+		Engine.SceneBuilder = Scenes.Build;
+		SceneManager.LoadScene("MenuScene");
+	}
+
+	public static void Level(int level){
+		Start();
+		StaticVariables.iCurrentLevel = level;
+		SceneManager.LoadScene("LoadingScene");
+	}
+
+	public static void Wait(float seconds){
+		for (int i = (int)System.Math.Round(seconds * 30); i > 0; i--) {
+			Engine.Frame(1 / 30f);
+		}
+	}
+
+	public static T Get<T>(string name) where T : Component {
+		return Scenes.Find(name).GetComponent<T>();
+	}
+
+	public static string Text(string name){
+		return Get<Text>(name).text;
+	}
+
+	public static bool Shown(string name){
+		return Scenes.Find(name).activeInHierarchy;
+	}
+}
