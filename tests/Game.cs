@@ -26,6 +26,17 @@ static class Game {
 		SceneManager.LoadScene("LoadingScene");
 	}
 
+	// A level in play: the offer and the task page closed, the gun ready.
+	public static UIHandler Playing(int level){
+		Level(level);
+		Wait(0.1f);
+		UIHandler.Instance.Closebuttlerpopup();
+		Wait(4.1f);
+		UIHandler.Instance.CloseTaskpopup();
+		Wait(0.6f);
+		return UIHandler.Instance;
+	}
+
 	public static void Wait(float seconds){
 		for (int i = (int)System.Math.Round(seconds * 30); i > 0; i--) {
 			Engine.Frame(1 / 30f);
@@ -41,6 +52,11 @@ static class Game {
 	}
 
 	public static bool Shown(string name){
-		return Scenes.Find(name).activeInHierarchy;
+		GameObject go = Scenes.Find(name);
+		return go && go.activeInHierarchy;
+	}
+
+	public static string Scene(){
+		return SceneManager.GetActiveScene().name;
 	}
 }

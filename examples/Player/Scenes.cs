@@ -136,12 +136,12 @@ public static class Scenes {
 		player.mycamera = mainCamera.transform;
 		player.weaponRoot = Make("weaponRoot", player.transform, typeof(Animator)).transform;
 
-		genericShooter gun = Make("genericShooter", root, typeof(Animation), typeof(weaponSway), typeof(raycastfire), typeof(genericShooter)).GetComponent<genericShooter>();
+		genericShooter gun = Make("genericShooter", root, typeof(Animation), typeof(weaponSway), typeof(genericShooter)).GetComponent<genericShooter>();
 		gun.transform.position = new Vector3(0, 1.5f, 0);
 		gun.normalposition = gun.aimposition = gun.transform.localPosition;
 		gun.player = player.transform;
 		gun.weaponRoot = player.weaponRoot;
-		gun.rayfirer = gun.transform;
+		gun.rayfirer = Make("raycastfire", gun.transform, typeof(raycastfire)).transform;
 		gun.DelayForShoot = 1;
 		gun.Is_ReadyShoot = true;
 		gun.Hands = Make("Hands", gun.transform, typeof(SkinnedMeshRenderer));
