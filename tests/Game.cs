@@ -8,11 +8,16 @@ using Xunit;
 // Plays the game as the start does: a fresh MenuScene, frames of 1/30 s.
 static class Game {
 
+	static System.Reflection.FieldInfo[] state = typeof(StaticVariables).GetFields();
+	static object[] startState = System.Array.ConvertAll(state, f => f.GetValue(null));
+
 	public static void Start(){
 		foreach (GameObject go in Engine.objects.ToArray()) {
 			Object.Destroy(go);
 		}
-		typeof(StaticVariables).TypeInitializer.Invoke(null, null);
+		for (int i = 0; i < state.Length; i++) {
+			state[i].SetValue(null, startState[i]);
+		}
 		PlayerPrefs.values.Clear();
 		Time.timeScale = 1;
 		GameManager.firestart = false;

@@ -29,6 +29,7 @@ public static class Scenes {
 	static GameObject Make(string name, Transform parent, params Type[] types){
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent ? parent : root;
+		go.transform.localPosition = Vector3.zero;
 		foreach (Type type in types) {
 			go.AddComponent(type);
 		}
