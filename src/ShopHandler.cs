@@ -118,6 +118,7 @@ public class ShopHandler : MonoBehaviour {
 
 	void OnNext(){
 		if (iSelectedPage >= 2) {
+			isTouch = true;
 			return;
 		}
 		iSelectedPage++;
