@@ -33,6 +33,21 @@ public class GunTests {
 	}
 
 	[Fact]
+	public void MouseMovementSwaysTheWeaponLessWhileAiming(){
+		Game.Playing(2);
+		Input.mousePosition = new Vector3(100, 0, 0);
+		Game.Wait(1 / 30f);
+		float free = Gun.transform.eulerAngles.y;
+		Game.Wait(2);
+		Assert.InRange(Gun.transform.eulerAngles.y, 0, free / 10);
+		Game.Get<UnityEngine.UI.Slider>("MySlider").value = 1;
+		Game.Wait(0.1f);
+		Input.mousePosition = new Vector3(200, 0, 0);
+		Game.Wait(1 / 30f);
+		Assert.InRange(Gun.transform.eulerAngles.y, 0.01f, free / 2);
+	}
+
+	[Fact]
 	public void FireShootsOnceUntilTheGunIsReady(){
 		Game.Playing(2);
 		Fire(0.1f);
