@@ -20,6 +20,7 @@ static class Game {
 		}
 		PlayerPrefs.values.Clear();
 		Time.timeScale = 1;
+		Input.mousePosition = Vector3.zero;
 		GameManager.firestart = false;
 		Engine.SceneBuilder = Scenes.Build;
 		SceneManager.LoadScene("MenuScene");
