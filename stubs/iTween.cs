@@ -11,7 +11,7 @@ public class iTween : MonoBehaviour {
 	Hashtable args;
 	Vector3 from, to;
 	float elapsed;
-	bool begun;
+	bool begun, local;
 
 	public static Hashtable Hash(params object[] args){
 		Hashtable table = new Hashtable();
@@ -48,7 +48,8 @@ public class iTween : MonoBehaviour {
 			from = transform.eulerAngles;
 			to = (Vector3)args["rotation"];
 		} else {
-			from = args.Contains("islocal") && (bool)args["islocal"] ? transform.localPosition : transform.position;
+			local = args.Contains("islocal") && (bool)args["islocal"];
+			from = local ? transform.localPosition : transform.position;
 			to = new Vector3(Get("x", from.x), Get("y", from.y), Get("z", from.z));
 		}
 	}
@@ -74,7 +75,7 @@ public class iTween : MonoBehaviour {
 			transform.localScale = now;
 		} else if (kind == "rotate") {
 			transform.eulerAngles = now;
-		} else if (args.Contains("islocal") && (bool)args["islocal"]) {
+		} else if (local) {
 			transform.localPosition = now;
 		} else {
 			transform.position = now;
