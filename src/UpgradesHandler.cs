@@ -262,6 +262,7 @@ public class UpgradesHandler : MonoBehaviour
 				if(iSelectedGun == 3 && PlayerPrefs.GetInt("VideoForGun_"+iSelectedGun) >= video_3rdGun)
 				{
 					SetUnlockData();
+					SetSelectedGun();
 				}				
 			}
 		});

@@ -93,6 +93,8 @@ public class MenuTests {
 			Assert.Equal("" + (5 - i), Game.Text("txt_VideoCount"));
 		}
 		Assert.True(Unlocked(3));
+		Assert.True(Game.Shown("obj_Play"));
+		Assert.False(Game.Shown("obj_WatchVideo"));
 
 		page.OnButtonClick("Prev");
 		page.Sharetounlock();
