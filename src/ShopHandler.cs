@@ -117,7 +117,7 @@ public class ShopHandler : MonoBehaviour {
 	}
 
 	void OnNext(){
-		if (iSelectedPage >= 2) {
+		if (iSelectedPage >= 3) {
 			isTouch = true;
 			return;
 		}
@@ -130,7 +130,7 @@ public class ShopHandler : MonoBehaviour {
 		obj_Next.SetActive (true);
 		if (iSelectedPage == 1) {
 			obj_Prev.SetActive (false);
-		} else if (iSelectedPage == 2) {
+		} else if (iSelectedPage == 3) {
 			obj_Next.SetActive (false);
 		}
 	}

@@ -128,7 +128,7 @@ public class MenuTests {
 		shop.OnButtonClick("Prev");
 		Game.Wait(0.2f);
 		Assert.True(shop.obj_Cash.activeSelf);
-		Assert.False(shop.obj_Next.activeSelf);
+		Assert.True(shop.obj_Next.activeSelf);
 		shop.OnButtonClick("Store");
 		Game.Wait(0.2f);
 		Assert.True(shop.obj_Store.activeSelf);
