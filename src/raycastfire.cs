@@ -13,7 +13,9 @@ public class raycastfire : MonoBehaviour {
 			Vector3 direction = transform.forward + new Vector3(Random.Range(-inaccuracy, inaccuracy), Random.Range(-inaccuracy, inaccuracy), 0);
 			RaycastHit hit;
 			if (Physics.Raycast(transform.position, direction, out hit, range)) {
-				GameManager._instance.OnTargetHit(hit.collider);
+				if (hit.collider.tag == "Target" || hit.collider.tag == "Head") {
+					GameManager._instance.OnTargetHit(hit.collider);
+				}
 				genericShooter.myScript.CreateBullet(hit.point);
 			}
 		}

@@ -95,7 +95,7 @@ public class GunTests {
 	}
 
 	[Fact]
-	public void AMissMakesTheGunReadyAfterTheDelay(){
+	public void AMissOrAWallDownsNoTargetAndTheGunGetsReadyAgain(){
 		Game.Playing(2);
 		Gun.rayfirer.eulerAngles = new Vector3(0, 90, 0);
 		Fire(0.5f);
@@ -104,6 +104,15 @@ public class GunTests {
 		Game.Wait(0.6f);
 		Assert.True(Gun.Is_ReadyShoot);
 		Assert.True(Game.Shown("Target1"));
+		Gun.rayfirer.eulerAngles = Vector3.zero;
+		SphereCollider wall = new GameObject("Wall").AddComponent<SphereCollider>();
+		wall.radius = 2;
+		wall.transform.position = new Vector3(0, 1.5f, 10);
+		Fire(0.1f);
+		Assert.True(wall.gameObject.activeSelf);
+		Assert.True(Game.Shown("Target1"));
+		Game.Wait(3);
+		Assert.True(Gun.Is_ReadyShoot);
 	}
 
 	[Fact]

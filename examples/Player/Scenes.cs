@@ -157,7 +157,7 @@ public static class Scenes {
 			gun.GetComponent<Animation>().AddClip(clip, clip.name);
 		}
 
-		// Two targets ahead of the gun; the far one has a head above its body.
+		// Two targets ahead of the gun, tagged "Target"; the far one has a head above its body.
 		Target("Target1", root, new Vector3(0, 1.5f, 30));
 		Target("Head", Target("Target2", root, new Vector3(0, -2.5f, 60)), new Vector3(0, 1.5f, 60)).gameObject.tag = "Head";
 	}
@@ -165,6 +165,7 @@ public static class Scenes {
 	static Transform Target(string name, Transform parent, Vector3 position){
 		SphereCollider collider = Add<SphereCollider>(name, parent);
 		collider.radius = 2;
+		collider.gameObject.tag = "Target";
 		collider.transform.position = position;
 		return collider.transform;
 	}
