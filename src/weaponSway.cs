@@ -17,6 +17,8 @@ public class weaponSway : MonoBehaviour {
 		lastMouse = Input.mousePosition;
 		float factor = doaim ? aimAmount : amount;
 		Vector3 sway = new Vector3(-delta.y * factor, delta.x * factor, 0);
-		transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, sway, Time.deltaTime * smooth);
+		Vector3 angles = transform.localEulerAngles;
+		float t = Time.deltaTime * smooth;
+		transform.localEulerAngles = new Vector3(Mathf.LerpAngle(angles.x, sway.x, t), Mathf.LerpAngle(angles.y, sway.y, t), Mathf.LerpAngle(angles.z, sway.z, t));
 	}
 }

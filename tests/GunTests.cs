@@ -45,6 +45,11 @@ public class GunTests {
 		Input.mousePosition = new Vector3(200, 0, 0);
 		Game.Wait(1 / 30f);
 		Assert.InRange(Gun.transform.eulerAngles.y, 0.01f, free / 2);
+		// A small sway to the left of an angle that reads just under 360.
+		Gun.transform.localEulerAngles = new Vector3(0, 359.5f, 0);
+		Input.mousePosition = new Vector3(100, 0, 0);
+		Game.Wait(1 / 30f);
+		Assert.InRange(Gun.transform.localEulerAngles.y, 359, 360);
 	}
 
 	[Fact]

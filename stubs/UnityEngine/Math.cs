@@ -50,6 +50,8 @@ namespace UnityEngine {
 		public static float Clamp01(float v){ return Math.Clamp(v, 0f, 1f); }
 		public static int Clamp(int v, int min, int max){ return v < min ? min : v > max ? max : v; }
 		public static float Lerp(float a, float b, float t){ return a + (b - a) * Clamp01(t); }
+		// Lerp the short way round the circle.
+		public static float LerpAngle(float a, float b, float t){ return a + (((b - a) % 360 + 540) % 360 - 180) * Clamp01(t); }
 	}
 
 	public static class Random {
