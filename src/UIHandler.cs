@@ -482,6 +482,7 @@ public class UIHandler : MonoBehaviour {
     }
 	void Startsound()
         {
+        if (!SoundsHandler.Instance) return;
         StaticVariables.iSoundStatus = 0;
         SoundsHandler.Instance.ChangeSoundState();
     }
