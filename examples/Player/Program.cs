@@ -71,7 +71,7 @@ void Run(string[] w){
 	foreach (object target in targets) {
 		foreach (MethodInfo method in target.GetType().GetMethods()) {
 			ParameterInfo[] parameters = method.GetParameters();
-			if (method.Name == w[1] && parameters.Length == w.Length - 2 && parameters.Length < 2) {
+			if (w.Length > 1 && method.Name == w[1] && parameters.Length == w.Length - 2 && parameters.Length < 2) {
 				method.Invoke(target, parameters.Length == 0 ? null : new object[] { Parse(w[2], parameters[0].ParameterType) });
 				return;
 			}
