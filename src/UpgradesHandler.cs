@@ -134,7 +134,6 @@ public class UpgradesHandler : MonoBehaviour
     	_stPt = _edPt;
 
 		float rotX = vDiff.x * Mathf.Deg2Rad * 0.5f;
-    	float rotY = vDiff.y * Mathf.Deg2Rad * 0.5f;
 
     	_GunsParent.transform.RotateAround(Vector3.up, -rotX);
     }
