@@ -333,7 +333,7 @@ public class genericShooter : MonoBehaviour {
     }
     IEnumerator ejectshell(float waitTime) {
 			yield return new WaitForSeconds (waitTime);
-			GameObject shellInstance = (GameObject)Instantiate(shell, shellPos.transform.position, shellPos.transform.rotation);
+			GameObject shellInstance = Instantiate(shell, shellPos.transform.position, shellPos.transform.rotation);
 			shellInstance.GetComponent<Rigidbody>().AddRelativeForce(new Vector3(20f ,80f ,0));
 			shellInstance.GetComponent<Rigidbody>().AddRelativeTorque(new Vector3(35f ,45f ,0));
 	}
