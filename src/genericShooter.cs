@@ -119,8 +119,7 @@ public class genericShooter : MonoBehaviour {
 		}
 
 		playercontroller px= player.GetComponent<playercontroller>();
-		bool running =px.running;
-		if (running) {
+		if (px.running) {
 		canfire =false;
 		}else {
 		canfire=true;
@@ -304,14 +303,13 @@ public class genericShooter : MonoBehaviour {
 	      if(canreload)
 	      {
 		    	
-		        	float savetime = audioTime;
 		        	float savebulletime = GetComponent<Animation>()[reloadAnim.name].length * frame;
 		        	StartCoroutine(setreload(GetComponent<Animation>()[reloadAnim.name].length - savebulletime));
 		        	StartCoroutine(deactivateShell(GetComponent<Animation>()[reloadAnim.name].length *0.5f - savebulletime));
 					myAudioSource.clip = reloadSound;
 					myAudioSource.loop = false;
 					myAudioSource.volume = 1;
-					myAudioSource.time = savetime;
+					myAudioSource.time = audioTime;
 					myAudioSource.Play();
 					GetComponent<Animation>()[reloadAnim.name].time = savebulletime;
 					GetComponent<Animation>().Play(reloadAnim.name);

@@ -48,14 +48,13 @@ public class playercontroller : MonoBehaviour
 		CharacterController controller = GetComponent<CharacterController>();
 		if (isenabled) {
 		        anim.SetBool ("grounded", controller.isGrounded);
-		        Vector3 targetVelocity = targetDirection;
 		        
 		        if (!controller.isGrounded) {
 		            moveDirection.y -= gravity * Time.deltaTime;
 		        }
 	
-		        moveDirection.z = targetVelocity.z;
-		        moveDirection.x = targetVelocity.x;
+		        moveDirection.z = targetDirection.z;
+		        moveDirection.x = targetDirection.x;
 		        if (controller.enabled) {
 		            controller.Move (moveDirection * Time.deltaTime);
 		        }
